@@ -296,7 +296,7 @@ namespace LegendWorks {
 
             printDocument1.PrintPage += new PrintPageEventHandler(printDocument1_PrintPage);
             String exeDir = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-            devicedirectory = exeDir + "\\Devices";
+            devicedirectory = Path.Combine(exeDir, "Devices");
 
             savetoolStripButton.Enabled = false;
             lastselectedbackgroundset = false;
@@ -701,12 +701,12 @@ namespace LegendWorks {
 
             int mydevice = (int)menudeviceitem.Tag;
             if (thismenu == 0) {
-                String myimagepath = System.IO.Path.GetDirectoryName(devicefiles[mydevice]) + "\\Images\\background.png";
+                String myimagepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(devicefiles[mydevice]), "Images", "background.png");
                 if (System.IO.File.Exists(myimagepath))
                     pictureBox1.Image = Image.FromFile(myimagepath);
             }
             else if (thismenu == 1) {
-                String myimagepath = System.IO.Path.GetDirectoryName(templatefiles[mydevice]) + "\\Images\\background.png";
+                String myimagepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(templatefiles[mydevice]), "Images", "background.png");
                 if (System.IO.File.Exists(myimagepath))
                     pictureBox1.Image = Image.FromFile(myimagepath);
             }
@@ -1399,7 +1399,7 @@ namespace LegendWorks {
                     w3.WriteLine(t);
 
                     pth = program.form1.panellabels[0].imagepath[n];
-                    if (pth != "" && System.IO.Path.GetDirectoryName(program.form1.panellabels[0].imagepath[n]) == Application.StartupPath + "\\Legends") {
+                    if (pth != "" && System.IO.Path.GetDirectoryName(program.form1.panellabels[0].imagepath[n]) == Path.Combine(Application.StartupPath, "Legends")) {
                         pth = "*\\Legends\\" + System.IO.Path.GetFileName(program.form1.panellabels[0].imagepath[n]);
                     }
                     t = n.ToString() + "_ImagePath=" + pth;
@@ -1591,12 +1591,12 @@ namespace LegendWorks {
                                             panellabels[0].imagepath[lgdindex] = xxvalue;
                                         }
                                         else if (xxvalue.IndexOf("*\\Legends") != -1) {
-                                            panellabels[0].imagepath[lgdindex] = Application.StartupPath + "\\Legends\\" + System.IO.Path.GetFileName(xxvalue);
+                                            panellabels[0].imagepath[lgdindex] = Path.Combine(Application.StartupPath, "Legends", System.IO.Path.GetFileName(xxvalue));
                                         }
                                         else {
                                             string dirname = System.IO.Path.GetDirectoryName(filename);
                                             string imgname = System.IO.Path.GetFileName(xxvalue);
-                                            panellabels[0].imagepath[lgdindex] = dirname + "\\" + imgname;
+                                            panellabels[0].imagepath[lgdindex] = Path.Combine(dirname, imgname);
                                         }
                                         if (File.Exists(panellabels[0].imagepath[lgdindex]))
                                             panellabels[0].rawimage[lgdindex] = Image.FromFile(panellabels[0].imagepath[lgdindex]);
@@ -2018,12 +2018,15 @@ namespace LegendWorks {
             e.Graphics.PageUnit = GraphicsUnit.Inch;
             float pixels_per_inchX = (float)1.0;
             float pixels_per_inchY = (float)1.0;
-            float widthinches = e.PageSettings.PrintableArea.Width / 100;
-            float heightinches = e.PageSettings.PrintableArea.Height / 100; ;
+            RectangleF printablearea = e.PageSettings.PrintableArea;
+            if (printablearea.IsEmpty) // Mono leaves it empty: take the paper's size
+                printablearea = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
+            float widthinches = printablearea.Width / 100;
+            float heightinches = printablearea.Height / 100; ;
 
             if (printpanellayouts[0].landscape) {
-                widthinches = e.PageSettings.PrintableArea.Height / 100;
-                heightinches = e.PageSettings.PrintableArea.Width / 100;
+                widthinches = printablearea.Height / 100;
+                heightinches = printablearea.Width / 100;
             }
 
 
@@ -2518,7 +2521,7 @@ namespace LegendWorks {
         }
 
         private String GetConfigPathFromDevFolder (int PID) {
-            String exepath = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\Devices";
+            String exepath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Devices");
             List<string> foundpaths = new List<string>();
             String found = "";
             if (Directory.Exists(exepath)) {
@@ -2829,7 +2832,7 @@ namespace LegendWorks {
             Pen testpen = new Pen(Color.Red);
             testpen.Width = 2f;
             g.DrawRectangle(testpen, 10, 10,30,30);
-            ret.Save(System.Windows.Forms.Application.StartupPath+"\\myimage2.png", System.Drawing.Imaging.ImageFormat.Png);
+            ret.Save(Path.Combine(System.Windows.Forms.Application.StartupPath, "myimage2.png"), System.Drawing.Imaging.ImageFormat.Png);
         }
 
         private void Form1_FormClosing (object sender, FormClosingEventArgs e) {
@@ -3163,7 +3166,7 @@ namespace LegendWorks {
             sw2.WriteLine(contents);
 
             pth = program.form1.panellabels[0].imagepath[n];
-            if (pth != "" && System.IO.Path.GetDirectoryName(program.form1.panellabels[0].imagepath[n]) == Application.StartupPath + "\\Legends") {
+            if (pth != "" && System.IO.Path.GetDirectoryName(program.form1.panellabels[0].imagepath[n]) == Path.Combine(Application.StartupPath, "Legends")) {
                 pth = "*\\Legends\\" + System.IO.Path.GetFileName(program.form1.panellabels[0].imagepath[n]);
             }
             contents = index.ToString() + "_ImagePath=" + pth;
@@ -3208,6 +3211,11 @@ namespace LegendWorks {
             timer2.Enabled = true;
         }
 
+        private void printPreviewToolBar_ButtonClick (object sender, ToolBarButtonClickEventArgs e) {
+            if (e.Button.Tag is EventHandler)
+                ((EventHandler)e.Button.Tag)(sender, e);
+        }
+
         private void timer1_Tick (object sender, EventArgs e) {
             timer1.Enabled = false;
             printPreviewCombo(1);
@@ -3224,6 +3232,7 @@ namespace LegendWorks {
                     printDialog1.Document = printDocument1;
                     if (printDialog1.ShowDialog() == DialogResult.OK) {
                         printDocument1.PrinterSettings = printDialog1.PrinterSettings;
+                        printDocument1.PrintController = new StandardPrintController(); // Mono's preview leaves its own controller on the document
                         printDocument1.Print();
                     }
                 }
@@ -3231,6 +3240,7 @@ namespace LegendWorks {
                     printDialog1.Document = printDoc;
                     if (printDialog1.ShowDialog() == DialogResult.OK) {
                         printDoc.PrinterSettings = printDialog1.PrinterSettings;
+                        printDoc.PrintController = new StandardPrintController(); // Mono's preview leaves its own controller on the document
                         printDoc.Print();
                     }
                 }
@@ -3280,9 +3290,12 @@ namespace LegendWorks {
         }
 
         private void viewHelpToolStripMenuItem_Click (object sender, EventArgs e) {
-            String exepath = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath) + "\\help.html";
+            String exepath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "help.html");
             if (System.IO.File.Exists(exepath)) {
-                System.Diagnostics.Process.Start(exepath);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) // Mono's Process.Start does not open documents
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + exepath + "\"");
+                else
+                    System.Diagnostics.Process.Start(exepath);
             }
         }
 
@@ -3352,23 +3365,37 @@ namespace LegendWorks {
 
         private void layoutToolStripMenuItem2_Click (object sender, EventArgs e) {
             printPreviewDialog1.Document = printDocument1;
+            if (printPreviewDialog1.Controls[0] is ToolBar) { // Mono: a ToolBar whose first button is Print
+                ((ToolBar)printPreviewDialog1.Controls[0]).Buttons[0].Tag = new System.EventHandler(this.printPreviewLayout_PrintClick);
+                ((ToolBar)printPreviewDialog1.Controls[0]).ButtonClick -= printPreviewToolBar_ButtonClick;
+                ((ToolBar)printPreviewDialog1.Controls[0]).ButtonClick += printPreviewToolBar_ButtonClick;
+            }
+            else {
             var tsButton = new ToolStripButton();
             tsButton.Image = ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).ImageList.Images[0];
             tsButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             tsButton.Click += new System.EventHandler(this.printPreviewLayout_PrintClick);
             ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).Items.RemoveAt(0); //remove print option
             ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).Items.Insert(0, tsButton);
+            }
             printPreviewDialog1.ShowDialog();
         }
 
         private void legendsToolStripMenuItem2_Click (object sender, EventArgs e) {
             printPreviewDialog1.Document = printDoc;
+            if (printPreviewDialog1.Controls[0] is ToolBar) { // Mono: a ToolBar whose first button is Print
+                ((ToolBar)printPreviewDialog1.Controls[0]).Buttons[0].Tag = new System.EventHandler(this.printPreviewLegends_PrintClick);
+                ((ToolBar)printPreviewDialog1.Controls[0]).ButtonClick -= printPreviewToolBar_ButtonClick;
+                ((ToolBar)printPreviewDialog1.Controls[0]).ButtonClick += printPreviewToolBar_ButtonClick;
+            }
+            else {
             var tsButton = new ToolStripButton();
             tsButton.Image = ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).ImageList.Images[0];
             tsButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             tsButton.Click += new System.EventHandler(this.printPreviewLegends_PrintClick);
             ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).Items.RemoveAt(0); //remove print option
             ((System.Windows.Forms.ToolStrip)printPreviewDialog1.Controls[1]).Items.Insert(0, tsButton);
+            }
             printPreviewDialog1.ShowDialog();
         }
     }

@@ -775,6 +775,7 @@ namespace LegendWorks {
             this.Cursor = Cursors.WaitCursor;
 
             var newBitmap = new Bitmap(pictureBox1.Image);
+            newBitmap.SetResolution(pictureBox1.Image.HorizontalResolution, pictureBox1.Image.VerticalResolution); // Mono's copy has none
 
             Graphics mygraph = Graphics.FromImage(newBitmap);
             for (int thiscid = 0; thiscid < MAX_CID; thiscid++) {
@@ -890,6 +891,7 @@ namespace LegendWorks {
                 return;
 
             var newBitmap = new Bitmap(pictureBox1.Image);
+            newBitmap.SetResolution(pictureBox1.Image.HorizontalResolution, pictureBox1.Image.VerticalResolution); // Mono's copy has none
 
             Graphics mygraph = Graphics.FromImage(newBitmap);
             int thiscid = currentcid;

@@ -2854,7 +2854,7 @@ namespace LegendWorks {
             }
         }
         private void pictureBox1_MouseClick (object sender, MouseEventArgs e) {
-            if (devtype == -1)
+            if (devtype == -1 || e.Button == MouseButtons.Right) // Mono raises MouseClick for the right button too, before the key's menu
                 return;
             Point mouseLoc = new Point(e.X, e.Y);
 

@@ -38,8 +38,8 @@ namespace LegendWorks {
                     Image img = cur.rawimage[0];
                     float areaw = width * cur.coverage[0] / 100f;
                     float areah = height * cur.coverage[0] / 100f;
-                    float imgw = img.Width * PRINT_DPI / img.HorizontalResolution;
-                    float imgh = img.Height * PRINT_DPI / img.VerticalResolution;
+                    float imgw = img.Width * PRINT_DPI / img.HorizontalResolution * cur.coverage[0] / 100f;
+                    float imgh = img.Height * PRINT_DPI / img.VerticalResolution * cur.coverage[0] / 100f;
                     if (cur.square[0]) {
                         float scale = Math.Min(areaw / img.Width, areah / img.Height);
                         imgw = img.Width * scale;

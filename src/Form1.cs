@@ -367,6 +367,8 @@ namespace LegendWorks {
                 DialogResult result = MessageBox.Show("Do you want to save changes to " + legendfilename + "?", "LegendWorks", MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes) {
                     saveAsToolStripMenuItem_Click(this, null);
+                    if (changes)
+                        return;
                 }
                 else if (result == DialogResult.No) {
                     changes = false;
@@ -430,6 +432,8 @@ namespace LegendWorks {
                 DialogResult result = MessageBox.Show("Do you want to save changes to " + legendfilename + "?", "LegendWorks", MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes) {
                     saveAsToolStripMenuItem_Click(this, null);
+                    if (changes)
+                        return;
                 }
                 else if (result == DialogResult.No) {
                     changes = false;
@@ -1302,6 +1306,8 @@ namespace LegendWorks {
                     else {
                         defaultkeyname = 0;
                     }
+                    defaultkeyheight = defaultkeyname;
+                    defaultkeywidth = defaultkeyname;
                     break;
             }
         }
@@ -1417,9 +1423,9 @@ namespace LegendWorks {
                     t = n.ToString() + "_Stretch=" + pth;
                     w3.WriteLine(t);
 
-                    t = n.ToString() + "_KeyWidth=" + program.form1.panellabels[0].keywidth[n].ToString();
+                    t = n.ToString() + "_KeyWidth=" + program.form1.panellabels[0].keywidth[n].ToString(CultureInfo.InvariantCulture);
                     w3.WriteLine(t);
-                    t = n.ToString() + "_KeyHeight=" + program.form1.panellabels[0].keyheight[n].ToString();
+                    t = n.ToString() + "_KeyHeight=" + program.form1.panellabels[0].keyheight[n].ToString(CultureInfo.InvariantCulture);
                     w3.WriteLine(t);
                     t = n.ToString() + "_KeyName=" + program.form1.panellabels[0].keyname[n];
                     w3.WriteLine(t);
@@ -2507,6 +2513,8 @@ namespace LegendWorks {
                 DialogResult result = MessageBox.Show("Do you want to save changes to " + legendfilename + "?", "LegendWorks", MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes) {
                     saveAsToolStripMenuItem_Click(this, null);
+                    if (changes)
+                        return;
                 }
                 else if (result == DialogResult.No) {
                     changes = false;
@@ -2618,6 +2626,8 @@ namespace LegendWorks {
                     DialogResult result = MessageBox.Show("Save changes to " + System.IO.Path.GetFileName(legendfilename) + " ?", "LegendWorks", MessageBoxButtons.YesNoCancel);
                     if (result == DialogResult.Yes) {
                         saveToolStripMenuItem_Click(this, null);
+                        if (changes)
+                            return;
                     }
 
                     else if (result == DialogResult.No) {
@@ -2635,6 +2645,8 @@ namespace LegendWorks {
         }
 
         private void pasteToolStripMenuItem_Click (object sender, EventArgs e) {
+            if (copiedpanellabel[0].keyname[0] == null) // nothing copied yet
+                return;
             PasteLegend(copiedlgd);
         }
 
@@ -2842,6 +2854,7 @@ namespace LegendWorks {
                 DialogResult result = MessageBox.Show("Save changes to " + System.IO.Path.GetFileName(legendfilename) + " ?", "LegendWorks", MessageBoxButtons.YesNoCancel);
                 if (result == DialogResult.Yes) {
                     saveToolStripMenuItem_Click(this, null);
+                    e.Cancel = changes;
                     return;
                 }
                 else if (result == DialogResult.Cancel) {
@@ -3037,7 +3050,7 @@ namespace LegendWorks {
                 }
             }
             if (mysingles.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_SignatureSingles.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureSingles.lgd");
                 string mypid = System.Convert.ToString(9994);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mysingles.Count; i++) {
@@ -3046,7 +3059,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mywides.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_SignatureWides.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureWides.lgd");
                 string mypid = System.Convert.ToString(9992);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mywides.Count; i++) {
@@ -3055,7 +3068,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mytalls.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_SignatureTalls.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureTalls.lgd");
                 string mypid = System.Convert.ToString(9993);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mytalls.Count; i++) {
@@ -3064,7 +3077,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (myquads.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_SignatureQuads.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureQuads.lgd");
                 string mypid = System.Convert.ToString(9995);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < myquads.Count; i++) {
@@ -3073,7 +3086,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mystandardsingles.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_StandardSingles.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardSingles.lgd");
                 string mypid = System.Convert.ToString(9998);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mystandardsingles.Count; i++) {
@@ -3082,7 +3095,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mystandardwides.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_StandardWides.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardWides.lgd");
                 string mypid = System.Convert.ToString(9996);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mystandardwides.Count; i++) {
@@ -3091,7 +3104,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mystandardtalls.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_StandardTalls.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardTalls.lgd");
                 string mypid = System.Convert.ToString(9997);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mystandardtalls.Count; i++) {
@@ -3100,7 +3113,7 @@ namespace LegendWorks {
                 w3.Close();
             }
             if (mystandardquads.Count > 0) {
-                StreamWriter w3 = File.CreateText(Path.GetFileNameWithoutExtension(legendfilename) + "_StandardQuads.lgd");
+                StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardQuads.lgd");
                 string mypid = System.Convert.ToString(9999);
                 w3.WriteLine("PID=" + mypid);
                 for (int i = 0; i < mystandardquads.Count; i++) {
@@ -3184,9 +3197,9 @@ namespace LegendWorks {
             contents = index.ToString() + "_Stretch=" + pth;
             sw2.WriteLine(contents);
 
-            contents = index.ToString() + "_KeyWidth=" + program.form1.panellabels[0].keywidth[n].ToString();
+            contents = index.ToString() + "_KeyWidth=" + program.form1.panellabels[0].keywidth[n].ToString(CultureInfo.InvariantCulture);
             sw2.WriteLine(contents);
-            contents = index.ToString() + "_KeyHeight=" + program.form1.panellabels[0].keyheight[n].ToString();
+            contents = index.ToString() + "_KeyHeight=" + program.form1.panellabels[0].keyheight[n].ToString(CultureInfo.InvariantCulture);
             sw2.WriteLine(contents);
             contents = index.ToString() + "_KeyName=" + program.form1.panellabels[0].keyname[n];
             sw2.WriteLine(contents);
@@ -3325,11 +3338,11 @@ namespace LegendWorks {
             precutsheets = 0;
             printPreviewDialog1.Document = printDoc;
             if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
-                printDocDCS.DefaultPageSettings.Landscape = true;
+                printDoc.DefaultPageSettings.Landscape = true;
                 printpanellayouts[0].landscape = true;
             }
             if (printpanellayouts[0].landscape) {
-                printDocDCS.DefaultPageSettings.Landscape = true;
+                printDoc.DefaultPageSettings.Landscape = true;
             }
             printPreviewDialog1.ShowDialog();
         }

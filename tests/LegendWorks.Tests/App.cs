@@ -26,6 +26,40 @@ static class App {
         }
     }
 
+    // Runs a handler that opens modal dialogs and answers them in turn, as a user clicks: each text is the
+    // button to press on the newest modal form, null closes it.
+    public static void Answer (Action handler, params string[] buttons) {
+        int next = 0;
+        using (var timer = new Timer { Interval = 100 }) {
+            timer.Tick += (s, e) => {
+                for (int i = Application.OpenForms.Count - 1; i >= 0 && next < buttons.Length; i--) {
+                    Form form = Application.OpenForms[i];
+                    if (!form.Modal || !form.Visible)
+                        continue;
+                    if (buttons[next] == null)
+                        form.Close();
+                    else
+                        Find(form, buttons[next]).PerformClick();
+                    next++;
+                    break;
+                }
+            };
+            timer.Start();
+            handler();
+        }
+        if (next < buttons.Length)
+            throw new InvalidOperationException("Dialog not opened: " + buttons[next]);
+    }
+
+    static Button Find (Control parent, string text) {
+        foreach (Control c in parent.Controls) {
+            Button found = c as Button != null && c.Text == text ? (Button)c : Find(c, text);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+
     public static T Get<T> (object target, string field) {
         return (T)target.GetType().GetField(field, Any).GetValue(target);
     }

@@ -1,6 +1,9 @@
 using System;
 using System.Drawing;
+using System.Linq;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using LegendWorks;
@@ -35,6 +38,12 @@ public class FileTests {
         Assert.False(f.changes);
         Assert.False(f.savetoolStripButton.Enabled);
         Assert.Equal(Path.GetFileName(file) + " - LegendWorks", f.Text);
+
+        App.Call(f, "ConverttoolStripMenuItem_Click", f, EventArgs.Empty);
+
+        string singles = Path.ChangeExtension(file, null) + "_StandardSingles.lgd";
+        Assert.Equal(new[] { "PID=9998", "0_ButtonName=Button 3", "0_Text1Text=Ctrl" }, File.ReadAllLines(singles).Take(3));
+        File.Delete(singles);
         File.Delete(file);
     }
 
@@ -46,10 +55,18 @@ public class FileTests {
         var font = new Font("Liberation Serif", 12, FontStyle.Italic);
         App.MakeLegend(p, 0, 0, font, Color.Red, "Save", "me");
         App.MakeLegend(p, 6, 1, new Font("Liberation Sans", 10), Color.Blue, "Wide");
+        App.MakeLegend(p, 2, 4, new Font("Liberation Sans", 10), Color.Blue, "Small");
         f.panellabels[0].bkgcolor[0] = Color.FromArgb(200, 220, 240);
         f.ShowLegends();
         byte[] picture = App.Pixels(f.pictureBox1.Image);
-        f.SaveLegendFile(file);
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); // a decimal comma
+        try {
+            f.SaveLegendFile(file);
+        }
+        finally {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
 
         p = App.Start();
         f = p.form1;
@@ -66,6 +83,7 @@ public class FileTests {
         Assert.Equal(Color.Blue.ToArgb(), f.panellabels[0].textcolors[0, 6].ToArgb());
         Assert.Equal("Standard Wide", f.panellabels[0].keyname[6]);
         Assert.Equal(33.0, f.panellabels[0].keywidth[6]);
+        Assert.Equal(11.5, f.panellabels[0].keywidth[2]);
         Assert.False(f.panellabels[0].labelexisits[12]);
         Assert.Equal(picture, App.Pixels(f.pictureBox1.Image));
 
@@ -94,6 +112,9 @@ public class FileTests {
         l.applyimage[0] = false;
         l.imagepath[0] = "picture.png";
         l.keycolor[0] = 3;
+        App.Mouse(f, "pictureBox1_MouseDown", App.KeyCentre(f, 5), MouseButtons.Right);
+        App.Call(f, "pasteToolStripMenuItem_Click", f, EventArgs.Empty); // nothing copied yet
+        Assert.False(l.labelexisits[4]);
 
         App.Mouse(f, "pictureBox1_MouseDown", App.KeyCentre(f, 1), MouseButtons.Right);
         App.Call(f, "copyLegendToolStripMenuItem_Click", f, EventArgs.Empty);
@@ -134,5 +155,23 @@ public class FileTests {
         Application.DoEvents();
 
         Assert.True(p.form1.IsDisposed);
+    }
+
+    [Fact]
+    public void ExitAndNew_WithUnsavedChanges_SaveCancelledInSaveAs_KeepTheLegends () {
+        Program p = new Program();
+        Form1 f = p.form1;
+        f.Show();
+        Application.DoEvents();
+        App.MakeLegend(p, 0, 0, new Font("Liberation Sans", 8), Color.Black, "Keep");
+
+        App.Answer(() => App.Call(f, "exitToolStripMenuItem_Click", f, EventArgs.Empty), "Yes", "Cancel");
+        App.Answer(() => App.Call(f, "newtoolStripButton_Click", f, EventArgs.Empty), "Yes", "Cancel");
+
+        Assert.False(f.IsDisposed);
+        Assert.True(f.changes);
+        Assert.Equal("Keep", f.panellabels[0].lines[0, 0]);
+        f.changes = false;
+        f.Close();
     }
 }

@@ -47,6 +47,16 @@ public class PrintTests {
     }
 
     [Fact]
+    public void PrintPreviewLegends_ForALandscapeDevice_PreviewsTheSheetInLandscape () {
+        Program p = WithTwoLegends();
+        p.form1.MyCoordsTable[0].pid = "1049"; // one of the devices whose sheet is landscape
+
+        App.Answer(() => App.Call(p.form1, "legendsToolStripMenuItem_Click", p.form1, EventArgs.Empty), (string)null);
+
+        Assert.True(App.Get<PrintDocument>(p.form1, "printDoc").DefaultPageSettings.Landscape);
+    }
+
+    [Fact]
     public void LegendsSheet_PrintedToTheStandInPrinter_BecomesAPdf () {
         Program p = WithTwoLegends();
         var document = App.Get<PrintDocument>(p.form1, "printDoc");

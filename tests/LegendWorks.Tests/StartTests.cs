@@ -31,9 +31,11 @@ public class StartTests {
         Program p = App.Start();
         Form1 f = p.form1;
         App.MakeLegend(p, 0, 0, new Font("Liberation Sans", 8), Color.Black, "A");
-        f.changes = false; // as answering No to "save changes?"
         var template = (ToolStripMenuItem)App.Get<ToolStripMenuItem>(f, "templatesToolStripMenuItem").DropDownItems[0];
         var device = (ToolStripMenuItem)App.Get<ToolStripMenuItem>(f, "deviceToolStripMenuItem").DropDownItems[0];
+        App.Answer(() => App.Call(f, "templateToolStripMenuItem_Click", template, EventArgs.Empty), "Yes", "Cancel");
+        Assert.Equal("A", f.panellabels[0].lines[0, 0]); // Save As cancelled: the design stays
+        f.changes = false; // as answering No to "save changes?"
 
         App.Call(f, "templateToolStripMenuItem_Click", template, EventArgs.Empty);
 
@@ -54,6 +56,7 @@ public class StartTests {
         Assert.Equal(24, f.buttoncount);
         Assert.Equal(new Size(436, 636), f.pictureBox1.Image.Size);
         Assert.Equal("Standard Single", f.panellabels[0].keyname[0]);
+        Assert.Equal(14.0, f.panellabels[0].keywidth[0]);
         Assert.True(device.Checked);
         Assert.False(template.Checked);
     }

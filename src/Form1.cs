@@ -9,7 +9,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using System.Xml.Linq;
-using WinForms = System.Windows.Forms;
 
 namespace LegendWorks {
     public partial class Form1 : Form {
@@ -201,7 +200,7 @@ namespace LegendWorks {
                 }
             }
 
-            int MAXKEYS = (int)MAX_CID;
+            int MAXKEYS = MAX_CID;
 
             printpanellayouts = new PANEL_LAYOUTS[1];
             printpanellayouts[0].height = new float[MAXKEYS];
@@ -310,11 +309,6 @@ namespace LegendWorks {
 
         private void PopulateDevices () {
             DevRCFiles = Directory.GetFiles(devicedirectory, "*.xml", SearchOption.AllDirectories);
-            String[] filenames = new String[DevRCFiles.Count()];
-            //get all the filepaths
-            for (int i = 0; i < DevRCFiles.Count(); i++) {
-                filenames[i] = DevRCFiles[i];
-            }
             //now divide them into two lists- devices and templates
 
             for (int y = 0; y < DevRCFiles.Count(); y++) {
@@ -332,9 +326,7 @@ namespace LegendWorks {
                 thismenus[b] = new ToolStripMenuItem();
                 thismenus[b].Name = "deviceToolStripMenuItem" + b.ToString();
                 thismenus[b].Tag = b;
-                String v = System.IO.Path.GetFileNameWithoutExtension(devicefiles[b]);
-
-                v = GetDevNameFromDevFolder(devicefiles[b]);
+                String v = GetDevNameFromDevFolder(devicefiles[b]);
 
                 thismenus[b].Text = v;
                 thismenus[b].Click += new System.EventHandler(this.deviceToolStripMenuItem_Click);
@@ -348,9 +340,7 @@ namespace LegendWorks {
                 thismenutemplates[b] = new ToolStripMenuItem();
                 thismenutemplates[b].Name = "templateToolStripMenuItem" + b.ToString();
                 thismenutemplates[b].Tag = b;
-                String v = System.IO.Path.GetFileNameWithoutExtension(templatefiles[b]);
-
-                v = GetDevNameFromDevFolder(templatefiles[b]);
+                String v = GetDevNameFromDevFolder(templatefiles[b]);
 
                 thismenutemplates[b].Text = v;
                 thismenutemplates[b].Click += new System.EventHandler(this.templateToolStripMenuItem_Click);
@@ -360,8 +350,6 @@ namespace LegendWorks {
 
         private void deviceToolStripMenuItem_Click (object sender, EventArgs e) {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-
-            int mydevice = Convert.ToInt32(item.Tag.ToString());
 
             if (changes) {
                 DialogResult result = MessageBox.Show("Do you want to save changes to " + legendfilename + "?", "LegendWorks", MessageBoxButtons.YesNoCancel);
@@ -421,8 +409,6 @@ namespace LegendWorks {
 
         private void templateToolStripMenuItem_Click (object sender, EventArgs e) {
             ToolStripMenuItem item = (ToolStripMenuItem)sender;
-
-            int mydevice = Convert.ToInt32(item.Tag.ToString());
 
             if (menudeviceitem != null)
                 if (menudeviceitem.Tag == item.Tag)
@@ -505,15 +491,14 @@ namespace LegendWorks {
         public void ReadXMLFile (string rcfilename) {
             devtype = -1;
 
-            String thisfilename = rcfilename;
-            if (thisfilename == "")
+            if (rcfilename == "")
                 return;
 
             int MyDevice = 0;
             devtype = 0;
 
             XmlDocument doc = new XmlDocument();
-            doc.Load(thisfilename);
+            doc.Load(rcfilename);
             XmlNode MyEngineNode = doc.DocumentElement.SelectSingleNode("/Device");
 
             String memorycapacity = MyEngineNode.Attributes["MemoryCapacity"].InnerText;
@@ -537,9 +522,7 @@ namespace LegendWorks {
                 mykeycapacity = 2;
             }
             MyCoordsTable[MyDevice].KeyCap = mykeycapacity;
-            XmlNodeList myNodeList = doc.DocumentElement.SelectNodes("/Device/Modes");
             foreach (XmlNode myNode in doc.DocumentElement.ChildNodes) {
-                String thisstring2 = myNode.InnerText;
                 if (myNode.Name == "Modes") {
                     foreach (XmlNode myNode2 in myNode) {
                         eName = myNode2.Attributes["Name"].InnerText;
@@ -698,7 +681,6 @@ namespace LegendWorks {
                     }
                 }
             }
-            doc = null;
         }
 
         private void ShowImage () {
@@ -790,8 +772,6 @@ namespace LegendWorks {
                     if (panellabels[0].labelexisits[lgdindex]) {
                         List<float> myXmax = new List<float>();
                         List<float> myYmax = new List<float>();
-                        PointF myminxy;
-                        myminxy = new PointF();
 
                         myXmax.Add(MyCoordsTable[devtype].x1[thiscid]);
                         myYmax.Add(MyCoordsTable[devtype].y1[thiscid]);
@@ -862,9 +842,6 @@ namespace LegendWorks {
                         float maxY = MaxValue(myYmax);
                         float minY = MinValue(myYmax);
 
-                        myminxy.X = (float)minX;
-                        myminxy.Y = (float)minY;
-
                         if (MyCoordsTable[devtype].KeyCap == 2) {
                             minX += 11;
                             minY += 11;
@@ -907,8 +884,6 @@ namespace LegendWorks {
                 if (panellabels[0].labelexisits[lgdindex]) {
                     List<float> myXmax = new List<float>();
                     List<float> myYmax = new List<float>();
-                    PointF myminxy;
-                    myminxy = new PointF();
 
                     myXmax.Add(MyCoordsTable[devtype].x1[thiscid]);
                     myYmax.Add(MyCoordsTable[devtype].y1[thiscid]);
@@ -955,9 +930,6 @@ namespace LegendWorks {
                     float minX = MinValue(myXmax);
                     float maxY = MaxValue(myYmax);
                     float minY = MinValue(myYmax);
-
-                    myminxy.X = (float)minX;
-                    myminxy.Y = (float)minY;
 
                     if (MyCoordsTable[devtype].KeyCap == 2) {
                         minX += 11;
@@ -1217,8 +1189,6 @@ namespace LegendWorks {
             keywidths.Clear();
             keyheights.Clear();
 
-            int mydev = Convert.ToInt32(menudeviceitem.Tag.ToString());
-
             keynames.Add("Standard Single");  // 0
             keywidths.Add("14.0");
             keyheights.Add("13.0");
@@ -1462,9 +1432,7 @@ namespace LegendWorks {
                 return;
 
             this.Cursor = Cursors.WaitCursor;
-            string SaveFilename = saveFileDialog1.FileName;
-
-            legendfilename = SaveFilename;
+            legendfilename = saveFileDialog1.FileName;
             SaveLegendFile(legendfilename);
             this.Cursor = Cursors.Default;
         }
@@ -1733,7 +1701,7 @@ namespace LegendWorks {
 
         private System.Drawing.Font FontFromString (string keyval) {
             Font myfont = new Font("Lucida Sans Unicode", 8.25f, FontStyle.Regular);
-            float sz = (float)8.0;
+            float sz = 8.0f;
 
             int count = 0;
             string keyvaltemp = keyval;
@@ -1772,8 +1740,6 @@ namespace LegendWorks {
                     sz = Convert.ToSingle(sizestr, CultureInfo.InvariantCulture);
                 }
 
-                indx = keyval.IndexOf(",");
-
                 int styleval = Convert.ToInt32(keyval);
                 return new Font(name, sz, (FontStyle)styleval);
             }
@@ -1802,8 +1768,6 @@ namespace LegendWorks {
                 double val3 = val2 / Math.Pow(10, places);
                 sz = (float)(val1 + val3);
 
-                indx = keyval.IndexOf(",");
-
                 int styleval = Convert.ToInt32(keyval);
                 return new Font(name, sz, (FontStyle)styleval);
             }
@@ -1816,9 +1780,8 @@ namespace LegendWorks {
 
         private void FillPrintPanelLayoutTemplates (int MAXKEYS, int Rows, int Cols) {
 
-            float pixels_per_inch = 96;
-            pixels_per_inch = 1;
-            float horizontal_spacing = ((float)mygridpenwidth / 96f);
+            float pixels_per_inch = 1;
+            float horizontal_spacing = mygridpenwidth / 96f;
             List<float> myXmax = new List<float>();
             List<float> myYmax = new List<float>();
 
@@ -1848,17 +1811,16 @@ namespace LegendWorks {
                     printpanellayouts[0].left[lastthiscid] = marginleft;
                 }
                 marginleft = marginleft + printpanellayouts[0].width[lastthiscid] + horizontal_spacing;
-                margintop = (float)0.5;
+                margintop = 0.5f;
             }
         }
 
         private void FillPrintPanelLayout (int MAXKEYS) {
             // Fill Panel Layout parameters
             // Goes through all the keys, puts them in rows
-            float pixels_per_inch = 96;
-            pixels_per_inch = 1;
+            float pixels_per_inch = 1;
             bool newstyle = true;
-            float horizontal_spacing = ((float)mygridpenwidth / 96f);
+            float horizontal_spacing = mygridpenwidth / 96f;
             if (newstyle == true) {
 
                 int printpapertype = precutsheets; // 0 is regular 1 is NevWear
@@ -1969,7 +1931,7 @@ namespace LegendWorks {
 
                         int totalbuttons = 0;
                         int mysheetcount = 0;
-                        float sheetshift = (float)1028;
+                        float sheetshift = 1028f;
                         for (int i = 0; i < MAXKEYS; i++) {
                             if ((panellabels[0].keywidth[i] == 14.0) && (panellabels[0].keyheight[i] == 13.0) && panellabels[0].labelexisits[i]) {
                                 if (jcolcount == jmaxcols) {
@@ -2009,28 +1971,26 @@ namespace LegendWorks {
 
         private void Doc_PrintPage (object sender, System.Drawing.Printing.PrintPageEventArgs e) {
 
-            float x = ((e.MarginBounds.Left));
-            float y = ((e.MarginBounds.Top));
+            float x = e.MarginBounds.Left;
+            float y = e.MarginBounds.Top;
 
-            float rightMargin = (float)8.25;
-            rightMargin = 0.51425f;
-            float topMargin = (float)0.85;
-            topMargin = 0.5775f;
+            float rightMargin = 0.51425f;
+            float topMargin = 0.5775f;
 
-            float Xadjustment = rightMargin - (float)(((float)e.PageSettings.HardMarginX) * 0.01);
-            float Yadjustment = topMargin - (float)(((float)e.PageSettings.HardMarginY) * 0.01);
+            float Xadjustment = rightMargin - (float)(e.PageSettings.HardMarginX * 0.01);
+            float Yadjustment = topMargin - (float)(e.PageSettings.HardMarginY * 0.01);
 
-            float xpos = (float)0.0;
-            float ypos = (float)0.0;
+            float xpos = 0.0f;
+            float ypos = 0.0f;
 
             e.Graphics.PageUnit = GraphicsUnit.Inch;
-            float pixels_per_inchX = (float)1.0;
-            float pixels_per_inchY = (float)1.0;
+            float pixels_per_inchX = 1.0f;
+            float pixels_per_inchY = 1.0f;
             RectangleF printablearea = e.PageSettings.PrintableArea;
             if (printablearea.IsEmpty) // Mono leaves it empty: take the paper's size
                 printablearea = new RectangleF(0, 0, e.PageSettings.PaperSize.Width, e.PageSettings.PaperSize.Height);
             float widthinches = printablearea.Width / 100;
-            float heightinches = printablearea.Height / 100; ;
+            float heightinches = printablearea.Height / 100;
 
             if (printpanellayouts[0].landscape) {
                 widthinches = printablearea.Height / 100;
@@ -2056,12 +2016,12 @@ namespace LegendWorks {
             }
 
             Pen mygridline = new Pen(Color.LightGray);
-            mygridline.Width = (float)mygridpenwidth / 96f;
+            mygridline.Width = mygridpenwidth / 96f;
             if (precutsheets != 0) {
                 mygridline.Width = 0.0f;
             }
             Bitmap yy = new Bitmap(pbLogo.Image);
-            e.Graphics.DrawImage(yy, Xadjustment, 0.25f, (float)1.5, (float)0.54);
+            e.Graphics.DrawImage(yy, Xadjustment, 0.25f, 1.5f, 0.54f);
             RectangleF rectf = new RectangleF(5, 0.35f, 6, 0.5f);
             RectangleF rectf2 = new RectangleF(5, 0.55f, 6, 0.5f);
 
@@ -2164,8 +2124,7 @@ namespace LegendWorks {
                         currentpanellabel[0].applyimage[0] = panellabels[0].applyimage[thiskey];
 
 
-                        Bitmap myimage;
-                        myimage = program.form2.PrintKey();
+                        Bitmap myimage = program.form2.PrintKey();
                         e.Graphics.DrawImage(myimage, myx, myy, mywidth, myheight);
 
                         if (precutsheets == 0)
@@ -2196,7 +2155,7 @@ namespace LegendWorks {
 
         private void ShiftPrintPanelUp (int keynum, int MAXKEYS) {
             FillPrintPanelLayout(MAXKEYS);
-            float lowestindx = (float)10000;
+            float lowestindx = 10000f;
             for (int i = 0; i < tootall.Count; i++) {
                 int ind = tootall[i];
                 if (printpanellayouts[0].top[ind] < lowestindx)
@@ -2216,24 +2175,15 @@ namespace LegendWorks {
             Graphics g = e.Graphics;
             g.PageUnit = GraphicsUnit.Inch;
 
-            float pixels_per_inchX = (float)1 / 96.0f;
-
-            float pixels_per_inchY = (float)1 / 96.0f;
-
-            float widthinches = e.PageSettings.PrintableArea.Width;
-            float heightinches = e.PageSettings.PrintableArea.Height;
-
-            float rightMargin = (float)8.25;
-            rightMargin = (float)0.5;
-            float topMargin = (float)0.85;
-            topMargin = (float)0.769;
+            float rightMargin = 0.5f;
+            float topMargin = 0.769f;
 
             for (int i = 0; i < MAXKEYS; i++) {
 
                 if (((printpanellayouts[0].top[i] * 96.0f) > -1) && ((printpanellayouts[0].left[i] * 96.0f) > -1) && program.form1.panellabels[0].labelexisits[i]) {
 
-                    float left = printpanellayouts[0].left[i] + 0.0f;
-                    float top = printpanellayouts[0].top[i] + 0.0f;
+                    float left = printpanellayouts[0].left[i];
+                    float top = printpanellayouts[0].top[i];
                     float width = printpanellayouts[0].width[i];
                     float height = printpanellayouts[0].height[i];
 
@@ -2355,8 +2305,7 @@ namespace LegendWorks {
             for (int j = 0; j < y1s.Count; j++) {
                 for (int processcol = 1; processcol < x1s.Count; processcol++) {
                     int thiskey = keymatrix[j, processcol];
-                    float yshift = 0.0f;
-                    printpanellayouts[0].left[thiskey] = printpanellayouts[0].left[prvkey] + (float)regularkeywidth + yshift;
+                    printpanellayouts[0].left[thiskey] = printpanellayouts[0].left[prvkey] + (float)regularkeywidth;
                     prvkey = thiskey;
                 }
                 prvkey = keymatrix[j, 0];
@@ -2365,8 +2314,7 @@ namespace LegendWorks {
             for (int k = 0; k < x1s.Count; k++) {
                 for (int processrow = 1; processrow < y1s.Count; processrow++) {
                     int thiskey = keymatrix[processrow, k];
-                    float xshift = 0.0f;
-                    printpanellayouts[0].top[thiskey] = printpanellayouts[0].top[prvkey] + (float)regularkeyheight + xshift;
+                    printpanellayouts[0].top[thiskey] = printpanellayouts[0].top[prvkey] + (float)regularkeyheight;
                     prvkey = thiskey;
                 }
                 prvkey = keymatrix[0, k];
@@ -2455,8 +2403,7 @@ namespace LegendWorks {
             program.form1.currentpanellabel[0].keycolor[0] = program.form1.panellabels[0].keycolor[lgdindex];
             program.form1.currentpanellabel[0].numlines[0] = program.form1.panellabels[0].numlines[lgdindex];
             program.form1.currentpanellabel[0].applyimage[0] = program.form1.panellabels[0].applyimage[lgdindex];
-            Bitmap myimage;
-            myimage = program.form2.PrintKey();
+            Bitmap myimage = program.form2.PrintKey();
             float h_wid = MaxX - MinX;
             float h_hei = MaxY - MinY;
             e.DrawImage(myimage, MinX, MinY, h_wid, h_hei);
@@ -2496,15 +2443,7 @@ namespace LegendWorks {
             program.form1.currentpanellabel[0].applyimage[0] = program.form1.panellabels[0].applyimage[lgdindex];
             printkeycolor = false;
             Bitmap myimage = program.form2.PrintKey();
-            float maxx;
-            float minx;
-            float maxy;
-            float miny;
-            maxx = MaxX;
-            minx = MinX;
-            miny = MinY;
-            maxy = MaxY;
-            e.DrawImage(myimage, minx, miny, maxx - minx, maxy - miny);
+            e.DrawImage(myimage, MinX, MinY, MaxX - MinX, MaxY - MinY);
             printkeycolor = true;
         }
 
@@ -2539,7 +2478,7 @@ namespace LegendWorks {
                 foreach (String devpath in devpaths) {
                     // open RC file... see if any of the Modes contain this PID (match the PID attribute)
                     XElement doc = XElement.Load(devpath);
-                    foreach (var mode in doc.Elements("Modes").Elements("Mode").Select(c => c)) {
+                    foreach (var mode in doc.Elements("Modes").Elements("Mode")) {
                         if (mode.Attribute("PID").Value == PID.ToString()) {
                             foundpaths.Add(devpath);
                             break;
@@ -2756,7 +2695,6 @@ namespace LegendWorks {
             printDialog1.Document = printDoc;
 
             if (printDialog1.ShowDialog() != DialogResult.Cancel) {
-                int MAXKEYS = buttoncount;
                 if (printpanellayouts[0].landscape) {
                     printDoc.DefaultPageSettings.Landscape = true;
                 }
@@ -2769,7 +2707,6 @@ namespace LegendWorks {
         }
 
         private void helpToolStripMenuItem1_Click (object sender, EventArgs e) {
-            double val = panellabels[0].keywidth[0];
         }
 
         private void directColorSystemsToolStripMenuItem_Click (object sender, EventArgs e) {
@@ -2795,8 +2732,8 @@ namespace LegendWorks {
             this.Cursor = Cursors.WaitCursor;
             int maxcols = colcount;
             int maxrows = rowcount; // total physical keys, not MAX_CID
-            float mydefaultmaxwidth = (float)((maxcols + 1) * centersX);
-            float mydefaultmaxheight = ((float)(maxrows + 1) * centersY);
+            float mydefaultmaxwidth = (maxcols + 1) * centersX;
+            float mydefaultmaxheight = (maxrows + 1) * centersY;
             float mymaxwidth = mydefaultmaxwidth + xoffset;
             mydefaultmaxheight = mydefaultmaxheight + yoffset;
             float mydpi = 600.0f;
@@ -2811,10 +2748,8 @@ namespace LegendWorks {
 
                 //Fill panel
                 if (((printpanellayouts[0].top[thislegend] * mydpi) > -1) && ((printpanellayouts[0].left[thislegend] * mydpi) > -1) && program.form1.panellabels[0].labelexisits[thislegend]) {
-                    float leftsize = 0;
-                    float rightsize = 0;
-                    float left = (printpanellayouts[0].left[thislegend] + leftsize) * mydpi;
-                    float top = (printpanellayouts[0].top[thislegend] + rightsize) * mydpi;
+                    float left = printpanellayouts[0].left[thislegend] * mydpi;
+                    float top = printpanellayouts[0].top[thislegend] * mydpi;
                     float width = printpanellayouts[0].width[thislegend] * mydpi;
                     float height = printpanellayouts[0].height[thislegend] * mydpi;
 
@@ -2892,7 +2827,6 @@ namespace LegendWorks {
 
                 if (keynum != -1) {
                     program.form1.currentpanellabel[0].labelexisits[0] = program.form1.panellabels[0].labelexisits[program.form1.keynum];
-                    Boolean usepanelmode = program.form1.currentpanellabel[0].labelexisits[0];
                     program.form1.currentpanellabel[0].lines[0, 0] = program.form1.panellabels[0].lines[0, program.form1.keynum];
                     program.form1.currentpanellabel[0].lines[1, 0] = program.form1.panellabels[0].lines[1, program.form1.keynum];
                     program.form1.currentpanellabel[0].lines[2, 0] = program.form1.panellabels[0].lines[2, program.form1.keynum];
@@ -3271,7 +3205,7 @@ namespace LegendWorks {
             float widthinches = pictureBox1.Image.PhysicalDimension.Width / resolution;
             float heightinches = pictureBox1.Image.PhysicalDimension.Height / resolution;
             Bitmap myimage = new Bitmap(pictureBox1.Image);
-            myimage.SetResolution((float)96.0, (float)96.0);
+            myimage.SetResolution(96.0f, 96.0f);
             if (widthinches > heightinches) {
                 myimage.RotateFlip(RotateFlipType.Rotate90FlipNone);
                 widthinches = myimage.PhysicalDimension.Width / resolution;
@@ -3334,7 +3268,6 @@ namespace LegendWorks {
             }
 
 
-            int MAXKEYS = buttoncount;
             precutsheets = 0;
             printPreviewDialog1.Document = printDoc;
             if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {

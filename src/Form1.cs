@@ -499,11 +499,11 @@ namespace LegendWorks {
 
             XmlDocument doc = new XmlDocument();
             doc.Load(rcfilename);
-            XmlNode MyEngineNode = doc.DocumentElement.SelectSingleNode("/Device");
+            XmlNode MyDeviceNode = doc.DocumentElement.SelectSingleNode("/Device");
 
-            String memorycapacity = MyEngineNode.Attributes["MemoryCapacity"].InnerText;
+            String memorycapacity = MyDeviceNode.Attributes["MemoryCapacity"].InnerText;
 
-            String DevName = MyEngineNode.Attributes["Name"].InnerText;
+            String DevName = MyDeviceNode.Attributes["Name"].InnerText;
             MyCoordsTable[MyDevice].description = DevName;
 
             String myH;
@@ -512,7 +512,7 @@ namespace LegendWorks {
             String mykeycap;
 
             try {
-                mykeycap = MyEngineNode.Attributes["KeyCap"].InnerText;
+                mykeycap = MyDeviceNode.Attributes["KeyCap"].InnerText;
             }
             catch {
                 mykeycap = "";
@@ -626,8 +626,8 @@ namespace LegendWorks {
             rowcount = y1s.Count;
             colcount = x1s.Count;
 
-            int devicename = Convert.ToInt16(MyCoordsTable[0].pid);
-            switch (devicename) {
+            int pid = Convert.ToInt16(MyCoordsTable[0].pid);
+            switch (pid) {
                 case 9999:
                     rowcount = 7;
                     colcount = 5;
@@ -667,16 +667,16 @@ namespace LegendWorks {
             MyCoordsTable[0].cols = colcount;
 
             for (int i = 0; i < MAX_CID; i++) {
-                int cid = MyCoordsTable[0].cidtolgd[i];
-                if (cid > -1) {
+                int mylgdindex = MyCoordsTable[0].cidtolgd[i];
+                if (mylgdindex > -1) {
                     for (int j = 0; j < x1s.Count; j++) {
                         if (MyCoordsTable[0].x1[i]== x1s[j]) {
-                            printpanellayouts[0].col[cid] = j;
+                            printpanellayouts[0].col[mylgdindex] = j;
                         }
                     }
                     for (int j = 0; j < y1s.Count; j++) {
                         if (MyCoordsTable[0].y1[i]== y1s[j]) {
-                            printpanellayouts[0].row[cid] = j;
+                            printpanellayouts[0].row[mylgdindex] = j;
                         }
                     }
                 }
@@ -855,7 +855,7 @@ namespace LegendWorks {
                             maxY -= 4;
                         }
 
-                        Preview2(mygraph, minX, maxX, minY, maxY, lgdindex);
+                        DrawLegend(mygraph, minX, maxX, minY, maxY, lgdindex);
                     }
                 }
 
@@ -944,7 +944,7 @@ namespace LegendWorks {
                         maxY -= 4;
                     }
 
-                    Preview2(mygraph, minX, maxX, minY, maxY, lgdindex);
+                    DrawLegend(mygraph, minX, maxX, minY, maxY, lgdindex);
                 }
             }
 
@@ -1221,12 +1221,12 @@ namespace LegendWorks {
             keywidths.Add("30.0");
             keyheights.Add("30.0");
 
-            int devicename = Convert.ToInt32(MyCoordsTable[0].pid);
+            int pid = Convert.ToInt32(MyCoordsTable[0].pid);
             xoffset = MyCoordsTable[0].xoffset;
             yoffset = MyCoordsTable[0].yoffset;
             centersX = MyCoordsTable[0].xcenter;
             centersY = MyCoordsTable[0].ycenter;
-            switch (devicename) {
+            switch (pid) {
                 case 9999:
                     defaultkeyheight = 3;
                     defaultkeywidth = 3;
@@ -1879,8 +1879,8 @@ namespace LegendWorks {
                             int colcount = 0;
                             marginleft = 0.0f;
                             margintop = margintop + printpanellayouts[0].height[lastthiscid] + horizontal_spacing;
-                            int devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
-                            if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 1127 || devicename == 1128 || devicename == 1129 || devicename == 1130 || devicename == 1131 || devicename == 1132 || devicename == 625 || devicename == 693 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
+                            int pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                            if (pid == 1049 || pid == 1050 || pid == 1051 || pid == 1127 || pid == 1128 || pid == 1129 || pid == 1130 || pid == 1131 || pid == 1132 || pid == 625 || pid == 693 || pid == 1213 || pid == 1214 || pid == 1215 || pid == 1216) {
                                 maxcols = 16;
                             }
                             for (int j = 0; j < MAXKEYS; j++) {
@@ -1925,9 +1925,9 @@ namespace LegendWorks {
                         int jlastthiscid = 0;
                         int jmaxcols = 12;
                         int jcolcount = 0;
-                        double monthlywideratio = 0.055511810966999996 * pixels_per_inch;
-                        double monthlyheightratio = 0.033070866107999995 * pixels_per_inch;
-                        double monthtoweekratio = 0.09842519675 * pixels_per_inch;
+                        double columngap = 0.055511810966999996 * pixels_per_inch;
+                        double narrowcolumngap = 0.033070866107999995 * pixels_per_inch;
+                        double rowgap = 0.09842519675 * pixels_per_inch;
 
                         int totalbuttons = 0;
                         int mysheetcount = 0;
@@ -1937,20 +1937,20 @@ namespace LegendWorks {
                                 if (jcolcount == jmaxcols) {
                                     jmarginleft = 0.0f;
                                     printpanellayouts[0].left[i] = jmarginleft;
-                                    jmargintop = jmargintop + printpanellayouts[0].height[jlastthiscid] + (float)monthtoweekratio;
-                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)monthlywideratio;
+                                    jmargintop = jmargintop + printpanellayouts[0].height[jlastthiscid] + (float)rowgap;
+                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)columngap;
                                     jcolcount = 0;
                                     printpanellayouts[0].top[i] = jmargintop;
                                 }
                                 else if (jcolcount == 9) {
                                     printpanellayouts[0].top[i] = jmargintop;
                                     printpanellayouts[0].left[i] = jmarginleft;
-                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)monthlyheightratio;
+                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)narrowcolumngap;
                                 }
                                 else {
                                     printpanellayouts[0].top[i] = jmargintop;
                                     printpanellayouts[0].left[i] = jmarginleft;
-                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)monthlywideratio;
+                                    jmarginleft = jmarginleft + printpanellayouts[0].width[i] + (float)columngap;
                                 }
                                 jcolcount++;
                                 jlastthiscid = i;
@@ -1974,10 +1974,10 @@ namespace LegendWorks {
             float x = e.MarginBounds.Left;
             float y = e.MarginBounds.Top;
 
-            float rightMargin = 0.51425f;
+            float leftMargin = 0.51425f;
             float topMargin = 0.5775f;
 
-            float Xadjustment = rightMargin - (float)(e.PageSettings.HardMarginX * 0.01);
+            float Xadjustment = leftMargin - (float)(e.PageSettings.HardMarginX * 0.01);
             float Yadjustment = topMargin - (float)(e.PageSettings.HardMarginY * 0.01);
 
             float xpos = 0.0f;
@@ -2020,8 +2020,8 @@ namespace LegendWorks {
             if (precutsheets != 0) {
                 mygridline.Width = 0.0f;
             }
-            Bitmap yy = new Bitmap(pbLogo.Image);
-            e.Graphics.DrawImage(yy, Xadjustment, 0.25f, 1.5f, 0.54f);
+            Bitmap logo = new Bitmap(pbLogo.Image);
+            e.Graphics.DrawImage(logo, Xadjustment, 0.25f, 1.5f, 0.54f);
             RectangleF rectf = new RectangleF(5, 0.35f, 6, 0.5f);
             RectangleF rectf2 = new RectangleF(5, 0.55f, 6, 0.5f);
 
@@ -2155,16 +2155,16 @@ namespace LegendWorks {
 
         private void ShiftPrintPanelUp (int keynum, int MAXKEYS) {
             FillPrintPanelLayout(MAXKEYS);
-            float lowestindx = 10000f;
+            float lowesttop = 10000f;
             for (int i = 0; i < tootall.Count; i++) {
                 int ind = tootall[i];
-                if (printpanellayouts[0].top[ind] < lowestindx)
-                    lowestindx = printpanellayouts[0].top[ind];
+                if (printpanellayouts[0].top[ind] < lowesttop)
+                    lowesttop = printpanellayouts[0].top[ind];
             }
 
             for (int i = 0; i < tootall.Count; i++) {
                 int ind = tootall[i];
-                printpanellayouts[0].top[ind] = printpanellayouts[0].top[ind] - lowestindx;
+                printpanellayouts[0].top[ind] = printpanellayouts[0].top[ind] - lowesttop;
             }
         }
 
@@ -2175,7 +2175,7 @@ namespace LegendWorks {
             Graphics g = e.Graphics;
             g.PageUnit = GraphicsUnit.Inch;
 
-            float rightMargin = 0.5f;
+            float leftMargin = 0.5f;
             float topMargin = 0.769f;
 
             for (int i = 0; i < MAXKEYS; i++) {
@@ -2187,7 +2187,7 @@ namespace LegendWorks {
                     float width = printpanellayouts[0].width[i];
                     float height = printpanellayouts[0].height[i];
 
-                    Preview3(g, left + rightMargin, left + rightMargin + width, top + topMargin, top + topMargin + height, i);
+                    DrawLegendWithoutKeyColor(g, left + leftMargin, left + leftMargin + width, top + topMargin, top + topMargin + height, i);
 
                 }
             }
@@ -2200,15 +2200,15 @@ namespace LegendWorks {
             if (devtype == -1)
                 return;
 
-            int devicename;
+            int pid;
             try {
-                devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
             }
             catch {
                 MessageBox.Show("Bad PID");
                 return;
             }
-            if (devicename == 210)
+            if (pid == 210)
                 MAXKEYS = 28;
             for (int i = 0; i < MAXKEYS; i++) {
                 printpanellayouts[0].height[i] = -1;
@@ -2276,21 +2276,21 @@ namespace LegendWorks {
             printpanellayouts[0].top[0] = margintop;
 
             for (int i = 0; i < MAX_CID; i++) {
-                int cid = MyCoordsTable[0].cidtolgd[i];
-                if (cid > -1) {
+                int mylgdindex = MyCoordsTable[0].cidtolgd[i];
+                if (mylgdindex > -1) {
                     for (int j = 0; j < x1s.Count; j++) {
                         if (MyCoordsTable[0].x1[i] == x1s[j]) {
-                            printpanellayouts[0].col[cid] = j;
+                            printpanellayouts[0].col[mylgdindex] = j;
                         }
                     }
                     for (int j = 0; j < y1s.Count; j++) {
                         if (MyCoordsTable[0].y1[i] == y1s[j]) {
-                            printpanellayouts[0].row[cid] = j;
+                            printpanellayouts[0].row[mylgdindex] = j;
                         }
                     }
 
-                    printpanellayouts[0].left[cid] = MyCoordsTable[0].x1[i] - minx1;
-                    printpanellayouts[0].top[cid] = MyCoordsTable[0].y1[i] - miny1;
+                    printpanellayouts[0].left[mylgdindex] = MyCoordsTable[0].x1[i] - minx1;
+                    printpanellayouts[0].top[mylgdindex] = MyCoordsTable[0].y1[i] - miny1;
                 }
             }
             for (int i = 0; i < MAXKEYS; i++) {
@@ -2363,8 +2363,8 @@ namespace LegendWorks {
                 if (printpanellayouts[0].landscape) {
                     printDoc.DefaultPageSettings.Landscape = true;
                 }
-                int devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
-                if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
+                int pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                if (pid == 1049 || pid == 1050 || pid == 1051 || pid == 625 || pid == 693 || pid == 1059 || pid == 1060 || pid == 1061 || pid == 210 || pid == 1213 || pid == 1214 || pid == 1215 || pid == 1216) {
                     printDoc.DefaultPageSettings.Landscape = true;
                     printpanellayouts[0].landscape = true;
                 }
@@ -2372,7 +2372,7 @@ namespace LegendWorks {
             }
         }
 
-        private void Preview2 (Graphics e, float MinX, float MaxX, float MinY, float MaxY, int lgdindex) {
+        private void DrawLegend (Graphics e, float MinX, float MaxX, float MinY, float MaxY, int lgdindex) {
             program.form1.currentpanellabel[0].labelexisits[0] = program.form1.panellabels[0].labelexisits[lgdindex];
             program.form1.currentpanellabel[0].lines[0, 0] = program.form1.panellabels[0].lines[0, lgdindex];
             program.form1.currentpanellabel[0].lines[1, 0] = program.form1.panellabels[0].lines[1, lgdindex];
@@ -2410,7 +2410,7 @@ namespace LegendWorks {
 
         }
 
-        private void Preview3 (Graphics e, float MinX, float MaxX, float MinY, float MaxY, int lgdindex) {
+        private void DrawLegendWithoutKeyColor (Graphics e, float MinX, float MaxX, float MinY, float MaxY, int lgdindex) {
             program.form1.currentpanellabel[0].labelexisits[0] = program.form1.panellabels[0].labelexisits[lgdindex];
             program.form1.currentpanellabel[0].lines[0, 0] = program.form1.panellabels[0].lines[0, lgdindex];
             program.form1.currentpanellabel[0].lines[1, 0] = program.form1.panellabels[0].lines[1, lgdindex];
@@ -2470,11 +2470,11 @@ namespace LegendWorks {
         }
 
         private String GetConfigPathFromDevFolder (int PID) {
-            String exepath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Devices");
+            String devicespath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Devices");
             List<string> foundpaths = new List<string>();
             String found = "";
-            if (Directory.Exists(exepath)) {
-                String[] devpaths = Directory.GetFiles(exepath, "*.xml", SearchOption.AllDirectories);
+            if (Directory.Exists(devicespath)) {
+                String[] devpaths = Directory.GetFiles(devicespath, "*.xml", SearchOption.AllDirectories);
                 foreach (String devpath in devpaths) {
                     // open RC file... see if any of the Modes contain this PID (match the PID attribute)
                     XElement doc = XElement.Load(devpath);
@@ -2680,9 +2680,9 @@ namespace LegendWorks {
             if (devtype == -1)
                 return;
 
-            int devicename;
+            int pid;
             try {
-                devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
             }
             catch {
                 MessageBox.Show("Bad PID");
@@ -2698,7 +2698,7 @@ namespace LegendWorks {
                 if (printpanellayouts[0].landscape) {
                     printDoc.DefaultPageSettings.Landscape = true;
                 }
-                if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
+                if (pid == 1049 || pid == 1050 || pid == 1051 || pid == 625 || pid == 693 || pid == 1059 || pid == 1060 || pid == 1061 || pid == 210 || pid == 1213 || pid == 1214 || pid == 1215 || pid == 1216) {
                     printDoc.DefaultPageSettings.Landscape = true;
                     printpanellayouts[0].landscape = true;
                 }
@@ -2753,7 +2753,7 @@ namespace LegendWorks {
                     float width = printpanellayouts[0].width[thislegend] * mydpi;
                     float height = printpanellayouts[0].height[thislegend] * mydpi;
 
-                    Preview3(mynewgraph, left, left + width, top, top + height, thislegend);
+                    DrawLegendWithoutKeyColor(mynewgraph, left, left + width, top, top + height, thislegend);
                 }
 
             }
@@ -3239,12 +3239,12 @@ namespace LegendWorks {
         }
 
         private void viewHelpToolStripMenuItem_Click (object sender, EventArgs e) {
-            String exepath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "help.html");
-            if (System.IO.File.Exists(exepath)) {
+            String helppath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "help.html");
+            if (System.IO.File.Exists(helppath)) {
                 if (Environment.OSVersion.Platform == PlatformID.Unix) // Mono's Process.Start does not open documents
-                    System.Diagnostics.Process.Start("xdg-open", "\"" + exepath + "\"");
+                    System.Diagnostics.Process.Start("xdg-open", "\"" + helppath + "\"");
                 else
-                    System.Diagnostics.Process.Start(exepath);
+                    System.Diagnostics.Process.Start(helppath);
             }
         }
 
@@ -3258,9 +3258,9 @@ namespace LegendWorks {
             if (devtype == -1)
                 return;
 
-            int devicename;
+            int pid;
             try {
-                devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
             }
             catch {
                 MessageBox.Show("Bad PID");
@@ -3270,7 +3270,7 @@ namespace LegendWorks {
 
             precutsheets = 0;
             printPreviewDialog1.Document = printDoc;
-            if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
+            if (pid == 1049 || pid == 1050 || pid == 1051 || pid == 625 || pid == 693 || pid == 1059 || pid == 1060 || pid == 1061 || pid == 210 || pid == 1213 || pid == 1214 || pid == 1215 || pid == 1216) {
                 printDoc.DefaultPageSettings.Landscape = true;
                 printpanellayouts[0].landscape = true;
             }
@@ -3294,8 +3294,8 @@ namespace LegendWorks {
                 if (printpanellayouts[0].landscape) {
                     printDoc.DefaultPageSettings.Landscape = true;
                 }
-                int devicename = Convert.ToInt32(MyCoordsTable[devtype].pid);
-                if (devicename == 1049 || devicename == 1050 || devicename == 1051 || devicename == 625 || devicename == 693 || devicename == 1059 || devicename == 1060 || devicename == 1061 || devicename == 210 || devicename == 1213 || devicename == 1214 || devicename == 1215 || devicename == 1216) {
+                int pid = Convert.ToInt32(MyCoordsTable[devtype].pid);
+                if (pid == 1049 || pid == 1050 || pid == 1051 || pid == 625 || pid == 693 || pid == 1059 || pid == 1060 || pid == 1061 || pid == 210 || pid == 1213 || pid == 1214 || pid == 1215 || pid == 1216) {
                     printDoc.DefaultPageSettings.Landscape = true;
                     printpanellayouts[0].landscape = true;
                 }

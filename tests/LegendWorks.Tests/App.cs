@@ -78,12 +78,12 @@ static class App {
     }
 
     // What a click on a key sets up before the editor opens: the key's legend in currentpanellabel[0]
-    // (Form1.Preview2 copies it there), keynum and the size list; then the editor shows it.
+    // (Form1.DrawLegend copies it there), keynum and the size list; then the editor shows it.
     public static Form2 OpenEditor (Program p, int key, int size) {
         Form1 f = p.form1;
         using (var scratch = new Bitmap(4, 4))
         using (var g = Graphics.FromImage(scratch))
-            Call(f, "Preview2", g, 0f, 1f, 0f, 1f, key);
+            Call(f, "DrawLegend", g, 0f, 1f, 0f, 1f, key);
         f.keynum = key;
         p.form2.comboBox1.Items.Clear();
         foreach (string name in f.keynames)

@@ -1451,14 +1451,13 @@ namespace LegendWorks {
                 ClearOutLegends(-1);
 
             int mypid = -1;
-            string filenametoread = filename;
 
-            if (File.Exists(filenametoread)) {
-                StreamReader w2 = File.OpenText(filenametoread);
+            if (File.Exists(filename)) {
+                StreamReader reader = File.OpenText(filename);
 
                 string contents = "";
                 bool pidpresent = false;
-                while ((contents = w2.ReadLine()) != null) {
+                while ((contents = reader.ReadLine()) != null) {
                     if (contents.Contains("PID")) {
                         pidpresent = true;
                         int eqindex = contents.IndexOf("=");
@@ -1475,103 +1474,103 @@ namespace LegendWorks {
                             SelectDeviceFromPID(mypid);
                         }
                         catch {
-                            MessageBox.Show("Missing PID in file: " + filenametoread, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("Missing PID in file: " + filename, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             this.Cursor = Cursors.Default;
                             return;
                         }
                     }
                     else {
-                        MessageBox.Show("Missing PID in file: " + filenametoread, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        MessageBox.Show("Missing PID in file: " + filename, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         this.Cursor = Cursors.Default;
                         return;
                     }
-                    w2.Close();
+                    reader.Close();
 
-                    w2 = File.OpenText(filenametoread);
+                    reader = File.OpenText(filename);
                 }
-                while ((contents = w2.ReadLine()) != null) {
+                while ((contents = reader.ReadLine()) != null) {
                     if (contents.Contains("_")) {
                         //get the index of {0}_
-                        string indexstr = (contents.Substring(0, contents.IndexOf("_")));
-                        int lgdindex = (-1);
+                        string indexstr = contents.Substring(0, contents.IndexOf("_"));
+                        int lgdindex = -1;
                         try {
-                            lgdindex = (Convert.ToInt32(indexstr));
+                            lgdindex = Convert.ToInt32(indexstr);
                         }
                         catch {
-                            MessageBox.Show("Not a valid integer in legend file: " + filenametoread, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show("Not a valid integer in legend file: " + filename, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                         if (lgdindex != -1) {
                             if (lgdindex < buttoncount) {
                                 panellabels[0].labelexisits[lgdindex] = true;
                                 String identifier = contents.Substring(contents.IndexOf("_") + 1, (contents.IndexOf("=") - contents.IndexOf("_") - 1));
-                                String xxvalue = contents.Substring(contents.IndexOf("=") + 1);
+                                String value = contents.Substring(contents.IndexOf("=") + 1);
                                 switch (identifier) {
                                     case "ButtonName":
-                                        panellabels[0].buttonname[lgdindex] = xxvalue;
+                                        panellabels[0].buttonname[lgdindex] = value;
                                         break;
                                     case "Text1Text":
-                                        panellabels[0].lines[0, lgdindex] = xxvalue;
+                                        panellabels[0].lines[0, lgdindex] = value;
                                         break;
                                     case "Text2Text":
-                                        panellabels[0].lines[1, lgdindex] = xxvalue;
+                                        panellabels[0].lines[1, lgdindex] = value;
                                         break;
                                     case "Text3Text":
-                                        panellabels[0].lines[2, lgdindex] = xxvalue;
+                                        panellabels[0].lines[2, lgdindex] = value;
                                         break;
                                     case "Text1Color":
-                                        panellabels[0].textcolors[0, lgdindex] = ColorFromRGB(xxvalue);
+                                        panellabels[0].textcolors[0, lgdindex] = ColorFromRGB(value);
                                         break;
                                     case "Text2Color":
-                                        panellabels[0].textcolors[1, lgdindex] = ColorFromRGB(xxvalue);
+                                        panellabels[0].textcolors[1, lgdindex] = ColorFromRGB(value);
                                         break;
                                     case "Text3Color":
-                                        panellabels[0].textcolors[2, lgdindex] = ColorFromRGB(xxvalue);
+                                        panellabels[0].textcolors[2, lgdindex] = ColorFromRGB(value);
                                         break;
                                     case "Text1Align":
-                                        panellabels[0].alignments[0, lgdindex] = (ContentAlignment)Convert.ToInt32(xxvalue);
+                                        panellabels[0].alignments[0, lgdindex] = (ContentAlignment)Convert.ToInt32(value);
                                         break;
                                     case "Text2Align":
-                                        panellabels[0].alignments[1, lgdindex] = (ContentAlignment)Convert.ToInt32(xxvalue);
+                                        panellabels[0].alignments[1, lgdindex] = (ContentAlignment)Convert.ToInt32(value);
                                         break;
                                     case "Text3Align":
-                                        panellabels[0].alignments[2, lgdindex] = (ContentAlignment)Convert.ToInt32(xxvalue);
+                                        panellabels[0].alignments[2, lgdindex] = (ContentAlignment)Convert.ToInt32(value);
                                         break;
                                     case "Text1Font":
-                                        panellabels[0].fonts[0, lgdindex] = FontFromString(xxvalue);
+                                        panellabels[0].fonts[0, lgdindex] = FontFromString(value);
                                         break;
                                     case "Text2Font":
-                                        panellabels[0].fonts[1, lgdindex] = FontFromString(xxvalue);
+                                        panellabels[0].fonts[1, lgdindex] = FontFromString(value);
                                         break;
                                     case "Text3Font":
-                                        panellabels[0].fonts[2, lgdindex] = FontFromString(xxvalue);
+                                        panellabels[0].fonts[2, lgdindex] = FontFromString(value);
                                         break;
                                     case "BorderColor":
-                                        panellabels[0].bordercolor[lgdindex] = ColorFromRGB(xxvalue);
+                                        panellabels[0].bordercolor[lgdindex] = ColorFromRGB(value);
                                         break;
                                     case "BkgColor":
-                                        panellabels[0].bkgcolor[lgdindex] = ColorFromRGB(xxvalue);
+                                        panellabels[0].bkgcolor[lgdindex] = ColorFromRGB(value);
                                         break;
                                     case "BorderWidth":
-                                        int penwidth = (-1);
+                                        int penwidth = -1;
                                         try {
-                                            penwidth = (Convert.ToInt32(xxvalue));
+                                            penwidth = Convert.ToInt32(value);
                                         }
                                         catch {
-                                            MessageBox.Show("Bad BorderWidth in the legend file: " + filenametoread, "Error in Legend File", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                            MessageBox.Show("Bad BorderWidth in the legend file: " + filename, "Error in Legend File", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                             penwidth = 0;
                                         }
                                         panellabels[0].penwidth[lgdindex] = penwidth;
                                         break;
                                     case "ImagePath":
-                                        if (xxvalue.IndexOf("*") == -1) {
-                                            panellabels[0].imagepath[lgdindex] = xxvalue;
+                                        if (value.IndexOf("*") == -1) {
+                                            panellabels[0].imagepath[lgdindex] = value;
                                         }
-                                        else if (xxvalue.IndexOf("*\\Legends") != -1) {
-                                            panellabels[0].imagepath[lgdindex] = Path.Combine(Application.StartupPath, "Legends", System.IO.Path.GetFileName(xxvalue));
+                                        else if (value.IndexOf("*\\Legends") != -1) {
+                                            panellabels[0].imagepath[lgdindex] = Path.Combine(Application.StartupPath, "Legends", System.IO.Path.GetFileName(value));
                                         }
                                         else {
                                             string dirname = System.IO.Path.GetDirectoryName(filename);
-                                            string imgname = System.IO.Path.GetFileName(xxvalue);
+                                            string imgname = System.IO.Path.GetFileName(value);
                                             panellabels[0].imagepath[lgdindex] = Path.Combine(dirname, imgname);
                                         }
                                         if (File.Exists(panellabels[0].imagepath[lgdindex]))
@@ -1596,52 +1595,52 @@ namespace LegendWorks {
                                         }
                                         break;
                                     case "Square":
-                                        if (xxvalue.ToUpper() == "TRUE") {
+                                        if (value.ToUpper() == "TRUE") {
                                             panellabels[0].square[lgdindex] = true;
                                         }
-                                        else if (xxvalue.ToUpper() == "FALSE") {
+                                        else if (value.ToUpper() == "FALSE") {
                                             panellabels[0].square[lgdindex] = false;
                                         }
                                         break;
                                     case "Stretch":
-                                        if (xxvalue.ToUpper() == "TRUE") {
+                                        if (value.ToUpper() == "TRUE") {
                                             panellabels[0].stretch[lgdindex] = true;
                                         }
-                                        else if (xxvalue.ToUpper() == "FALSE") {
+                                        else if (value.ToUpper() == "FALSE") {
                                             panellabels[0].stretch[lgdindex] = false;
                                         }
                                         break;
                                     case "KeyWidth":
-                                        panellabels[0].keywidth[lgdindex] = Convert.ToDouble(xxvalue, CultureInfo.InvariantCulture);
+                                        panellabels[0].keywidth[lgdindex] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                                         break;
                                     case "KeyHeight":
-                                        panellabels[0].keyheight[lgdindex] = Convert.ToDouble(xxvalue, CultureInfo.InvariantCulture);
+                                        panellabels[0].keyheight[lgdindex] = Convert.ToDouble(value, CultureInfo.InvariantCulture);
                                         break;
                                     case "KeyName":
-                                        panellabels[0].keyname[lgdindex] = xxvalue;
+                                        panellabels[0].keyname[lgdindex] = value;
                                         break;
                                     case "KeyColor":
-                                        panellabels[0].keycolor[lgdindex] = Convert.ToInt16(xxvalue);
+                                        panellabels[0].keycolor[lgdindex] = Convert.ToInt16(value);
                                         break;
                                     case "Coverage":
-                                        int coverage = (-1);
+                                        int coverage = -1;
                                         try {
-                                            coverage = (Convert.ToInt32(xxvalue));
+                                            coverage = Convert.ToInt32(value);
                                         }
                                         catch { }
                                         if (coverage < 101 && coverage > -1)
                                             panellabels[0].coverage[lgdindex] = coverage;
                                         else
-                                            MessageBox.Show("Bad Coverage in the legend file: " + filenametoread, "Error in Legend File", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                            MessageBox.Show("Bad Coverage in the legend file: " + filename, "Error in Legend File", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                                         break;
                                     case "NumLines":
-                                        panellabels[0].numlines[lgdindex] = Convert.ToInt16(xxvalue);
+                                        panellabels[0].numlines[lgdindex] = Convert.ToInt16(value);
                                         break;
                                     case "ApplyImage":
-                                        if (xxvalue.ToUpper() == "TRUE") {
+                                        if (value.ToUpper() == "TRUE") {
                                             panellabels[0].applyimage[lgdindex] = true;
                                         }
-                                        else if (xxvalue.ToUpper() == "FALSE") {
+                                        else if (value.ToUpper() == "FALSE") {
                                             panellabels[0].applyimage[lgdindex] = false;
                                         }
                                         break;
@@ -1652,14 +1651,14 @@ namespace LegendWorks {
                         }
                     }
                 }
-                w2.Close();
+                reader.Close();
                 copiedlgd = -1;
                 copiedcid = -1;
                 LoadKeySizes();
 
                 ShowLegends();
 
-                legendfilename = filenametoread;
+                legendfilename = filename;
                 program.form1.Text = Path.GetFileName(legendfilename) + " - LegendWorks";
 
             }

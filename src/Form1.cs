@@ -2984,8 +2984,7 @@ namespace LegendWorks {
             }
             if (mysingles.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureSingles.lgd");
-                string mypid = System.Convert.ToString(9994);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9994");
                 for (int i = 0; i < mysingles.Count; i++) {
                     WriteButtonToFile(w3, i, mysingles[i]);
                 }
@@ -2993,8 +2992,7 @@ namespace LegendWorks {
             }
             if (mywides.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureWides.lgd");
-                string mypid = System.Convert.ToString(9992);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9992");
                 for (int i = 0; i < mywides.Count; i++) {
                     WriteButtonToFile(w3, i, mywides[i]);
                 }
@@ -3002,8 +3000,7 @@ namespace LegendWorks {
             }
             if (mytalls.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureTalls.lgd");
-                string mypid = System.Convert.ToString(9993);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9993");
                 for (int i = 0; i < mytalls.Count; i++) {
                     WriteButtonToFile(w3, i, mytalls[i]);
                 }
@@ -3011,8 +3008,7 @@ namespace LegendWorks {
             }
             if (myquads.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_SignatureQuads.lgd");
-                string mypid = System.Convert.ToString(9995);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9995");
                 for (int i = 0; i < myquads.Count; i++) {
                     WriteButtonToFile(w3, i, myquads[i]);
                 }
@@ -3020,8 +3016,7 @@ namespace LegendWorks {
             }
             if (mystandardsingles.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardSingles.lgd");
-                string mypid = System.Convert.ToString(9998);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9998");
                 for (int i = 0; i < mystandardsingles.Count; i++) {
                     WriteButtonToFile(w3, i, mystandardsingles[i]);
                 }
@@ -3029,8 +3024,7 @@ namespace LegendWorks {
             }
             if (mystandardwides.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardWides.lgd");
-                string mypid = System.Convert.ToString(9996);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9996");
                 for (int i = 0; i < mystandardwides.Count; i++) {
                     WriteButtonToFile(w3, i, mystandardwides[i]);
                 }
@@ -3038,8 +3032,7 @@ namespace LegendWorks {
             }
             if (mystandardtalls.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardTalls.lgd");
-                string mypid = System.Convert.ToString(9997);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9997");
                 for (int i = 0; i < mystandardtalls.Count; i++) {
                     WriteButtonToFile(w3, i, mystandardtalls[i]);
                 }
@@ -3047,8 +3040,7 @@ namespace LegendWorks {
             }
             if (mystandardquads.Count > 0) {
                 StreamWriter w3 = File.CreateText(Path.ChangeExtension(legendfilename, null) + "_StandardQuads.lgd");
-                string mypid = System.Convert.ToString(9999);
-                w3.WriteLine("PID=" + mypid);
+                w3.WriteLine("PID=9999");
                 for (int i = 0; i < mystandardquads.Count; i++) {
                     WriteButtonToFile(w3, i, mystandardquads[i]);
                 }

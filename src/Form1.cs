@@ -476,7 +476,6 @@ namespace LegendWorks {
 
             int titleHeight = rectangleClient.Top - Top;
             int borderWidth = (Width - ClientSize.Width) / 2;
-            int border = (Height - ClientSize.Height) / 2;
 
             program.form1.Height = pictureBox1.Image.Height + toolStrip1.Height + menuStrip1.Height + titleHeight + borderWidth;
             program.form1.Width = pictureBox1.Image.Width + 2 * borderWidth;
@@ -1666,7 +1665,7 @@ namespace LegendWorks {
         }
 
         private void FillKeyName (int index, double width, double height) {
-            for (int i = 0; i < keyheights.ToArray().Count(); i++) {
+            for (int i = 0; i < keyheights.Count; i++) {
                 if (Convert.ToDouble(keywidths[i], CultureInfo.InvariantCulture) == width &&
                     Convert.ToDouble(keyheights[i], CultureInfo.InvariantCulture) == height) {
                     panellabels[0].keyname[index] = keynames[i];
@@ -1781,19 +1780,15 @@ namespace LegendWorks {
 
             float pixels_per_inch = 1;
             float horizontal_spacing = mygridpenwidth / 96f;
-            List<float> myXmax = new List<float>();
-            List<float> myYmax = new List<float>();
 
             double numkeywidth = panellabels[0].keywidth[defaultkeywidth];
             double numkeyheight = panellabels[0].keyheight[defaultkeyheight];
-            double convertedkeywidth = Convert.ToDouble(numkeywidth, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
-            double convertedkeyheight = Convert.ToDouble(numkeyheight, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
+            double convertedkeywidth = numkeywidth * 0.0393700787 * pixels_per_inch;
+            double convertedkeyheight = numkeyheight * 0.0393700787 * pixels_per_inch;
 
             for (int i = 0; i < MAXKEYS; i++) {
                 printpanellayouts[0].width[i] = (float)convertedkeywidth;
                 printpanellayouts[0].height[i] = (float)convertedkeyheight;
-                myXmax.Add(printpanellayouts[0].width[i]);
-                myYmax.Add(printpanellayouts[0].height[i]);
             }
 
             float marginleft = 0;
@@ -1834,8 +1829,8 @@ namespace LegendWorks {
                         // do something to get all the unique size
                         double numkeywidth = panellabels[0].keywidth[0];
                         double numkeyheight = panellabels[0].keyheight[0];
-                        double convertedkeywidth = Convert.ToDouble(numkeywidth, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
-                        double convertedkeyheight = Convert.ToDouble(numkeyheight, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
+                        double convertedkeywidth = numkeywidth * 0.0393700787 * pixels_per_inch;
+                        double convertedkeyheight = numkeyheight * 0.0393700787 * pixels_per_inch;
 
                         printpanellayouts[0].width[0] = (float)convertedkeywidth;
                         printpanellayouts[0].height[0] = (float)convertedkeyheight;
@@ -1846,8 +1841,8 @@ namespace LegendWorks {
                             if (panellabels[0].labelexisits[i]) {
                                 numkeywidth = panellabels[0].keywidth[i];
                                 numkeyheight = panellabels[0].keyheight[i];
-                                convertedkeywidth = Convert.ToDouble(numkeywidth, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
-                                convertedkeyheight = Convert.ToDouble(numkeyheight, CultureInfo.InvariantCulture) * 0.0393700787 * pixels_per_inch;
+                                convertedkeywidth = numkeywidth * 0.0393700787 * pixels_per_inch;
+                                convertedkeyheight = numkeyheight * 0.0393700787 * pixels_per_inch;
 
                                 printpanellayouts[0].width[i] = (float)convertedkeywidth;
                                 printpanellayouts[0].height[i] = (float)convertedkeyheight;
@@ -1904,9 +1899,8 @@ namespace LegendWorks {
                         }
                         break;
                     case 1:
-                        int thiscount = 0;
-                        double nevwideratio = 0.57086614115 * pixels_per_inch;
-                        double nevtallratio = 0.53149606245 * pixels_per_inch;
+                        double nevwidth = 0.57086614115 * pixels_per_inch;
+                        double nevheight = 0.53149606245 * pixels_per_inch;
 
                         for (int i = 0; i < MAXKEYS; i++) {
                             printpanellayouts[0].width[i] = -1;
@@ -1914,9 +1908,8 @@ namespace LegendWorks {
                             printpanellayouts[0].left[i] = -1;
                             printpanellayouts[0].top[i] = -1;
                             if ((panellabels[0].keywidth[i] == 14.0) && (panellabels[0].keyheight[i] == 13.0) && panellabels[0].labelexisits[i]) {
-                                thiscount++;
-                                printpanellayouts[0].width[i] = (float)nevwideratio;
-                                printpanellayouts[0].height[i] = (float)nevtallratio;
+                                printpanellayouts[0].width[i] = (float)nevwidth;
+                                printpanellayouts[0].height[i] = (float)nevheight;
                             }
                         }
                         float jmarginleft = 0.0f;
@@ -2043,8 +2036,8 @@ namespace LegendWorks {
                     x = left * pixels_per_inchX + Xadjustment;
                     y = top * pixels_per_inchY + Yadjustment;
 
-                    float myx = (float)x;
-                    float myy = (float)y;
+                    float myx = x;
+                    float myy = y;
                     float mywidth = h_wid;
                     float myheight = h_hei;
 
@@ -2252,8 +2245,8 @@ namespace LegendWorks {
 
             double numkeywidth = panellabels[0].keywidth[0];
             double numkeyheight = panellabels[0].keyheight[0];
-            double convertedkeywidth = Convert.ToDouble(numkeywidth, CultureInfo.InvariantCulture) * 0.0393700787;
-            double convertedkeyheight = Convert.ToDouble(numkeyheight, CultureInfo.InvariantCulture) * 0.0393700787;
+            double convertedkeywidth = numkeywidth * 0.0393700787;
+            double convertedkeyheight = numkeyheight * 0.0393700787;
 
             printpanellayouts[0].width[0] = (float)convertedkeywidth;
             printpanellayouts[0].height[0] = (float)convertedkeyheight;
@@ -2263,8 +2256,8 @@ namespace LegendWorks {
             for (int i = 0; i < MAXKEYS; i++) {
                 numkeywidth = panellabels[0].keywidth[i];
                 numkeyheight = panellabels[0].keyheight[i];
-                convertedkeywidth = Convert.ToDouble(numkeywidth, CultureInfo.InvariantCulture) * 0.0393700787;
-                convertedkeyheight = Convert.ToDouble(numkeyheight, CultureInfo.InvariantCulture) * 0.0393700787;
+                convertedkeywidth = numkeywidth * 0.0393700787;
+                convertedkeyheight = numkeyheight * 0.0393700787;
                 printpanellayouts[0].width[i] = (float)convertedkeywidth;
                 printpanellayouts[0].height[i] = (float)convertedkeyheight;
             }

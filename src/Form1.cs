@@ -2462,11 +2462,10 @@ namespace LegendWorks {
         }
 
         private String GetConfigPathFromDevFolder (int PID) {
-            String devicespath = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "Devices");
             List<string> foundpaths = new List<string>();
             String found = "";
-            if (Directory.Exists(devicespath)) {
-                String[] devpaths = Directory.GetFiles(devicespath, "*.xml", SearchOption.AllDirectories);
+            if (Directory.Exists(devicedirectory)) {
+                String[] devpaths = Directory.GetFiles(devicedirectory, "*.xml", SearchOption.AllDirectories);
                 foreach (String devpath in devpaths) {
                     // open RC file... see if any of the Modes contain this PID (match the PID attribute)
                     XElement doc = XElement.Load(devpath);

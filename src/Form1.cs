@@ -390,6 +390,8 @@ namespace LegendWorks {
                     MyCoordsTable[MyDevice].y1[Index] = -1;
                     MyCoordsTable[MyDevice].x2[Index] = -1;
                     MyCoordsTable[MyDevice].y2[Index] = -1;
+                    MyCoordsTable[MyDevice].x2p[Index] = -1;
+                    MyCoordsTable[MyDevice].y2p[Index] = -1;
                     MyCoordsTable[MyDevice].sc[Index] = -1;
                     MyCoordsTable[MyDevice].buttonnames[Index] = "";
                     MyCoordsTable[MyDevice].cidtolgd[Index] = -1;
@@ -452,6 +454,8 @@ namespace LegendWorks {
                     MyCoordsTable[MyDevice].y1[Index] = -1;
                     MyCoordsTable[MyDevice].x2[Index] = -1;
                     MyCoordsTable[MyDevice].y2[Index] = -1;
+                    MyCoordsTable[MyDevice].x2p[Index] = -1;
+                    MyCoordsTable[MyDevice].y2p[Index] = -1;
                     MyCoordsTable[MyDevice].sc[Index] = -1;
                     MyCoordsTable[MyDevice].buttonnames[Index] = "";
                     MyCoordsTable[MyDevice].cidtolgd[Index] = -1;
@@ -684,6 +688,7 @@ namespace LegendWorks {
 
         private void ShowImage () {
 
+            Image oldimage = pictureBox1.Image;
             int mydevice = (int)menudeviceitem.Tag;
             if (thismenu == 0) {
                 String myimagepath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(devicefiles[mydevice]), "Images", "background.png");
@@ -695,6 +700,8 @@ namespace LegendWorks {
                 if (System.IO.File.Exists(myimagepath))
                     pictureBox1.Image = Image.FromFile(myimagepath);
             }
+            if (oldimage != null && oldimage != pictureBox1.Image)
+                oldimage.Dispose();
         }
 
         public void FindLargeKeyMates (int thiscid, int keysize) {
@@ -860,6 +867,8 @@ namespace LegendWorks {
 
             }
 
+            mygraph.Dispose();
+            pictureBox1.Image.Dispose();
             pictureBox1.Image = newBitmap;
 
             this.Cursor = Cursors.Default;
@@ -947,6 +956,8 @@ namespace LegendWorks {
                 }
             }
 
+            mygraph.Dispose();
+            pictureBox1.Image.Dispose();
             pictureBox1.Image = newBitmap;
         }
 
@@ -1473,12 +1484,14 @@ namespace LegendWorks {
                             SelectDeviceFromPID(mypid);
                         }
                         catch {
+                            reader.Close();
                             MessageBox.Show("Missing PID in file: " + filename, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             this.Cursor = Cursors.Default;
                             return;
                         }
                     }
                     else {
+                        reader.Close();
                         MessageBox.Show("Missing PID in file: " + filename, "LegendWorks", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         this.Cursor = Cursors.Default;
                         return;
@@ -2118,6 +2131,7 @@ namespace LegendWorks {
 
                         Bitmap myimage = program.form2.PrintKey();
                         e.Graphics.DrawImage(myimage, myx, myy, mywidth, myheight);
+                        myimage.Dispose();
 
                         if (precutsheets == 0)
                             e.Graphics.DrawRectangle(mygridline, xpos, ypos, myxw, myyh);
@@ -2252,7 +2266,7 @@ namespace LegendWorks {
             printpanellayouts[0].height[0] = (float)convertedkeyheight;
 
             double regularkeywidth = Convert.ToDouble(keywidths[defaultkeywidth], CultureInfo.InvariantCulture) * 0.0393700787;
-            double regularkeyheight = Convert.ToDouble(keywidths[defaultkeyheight], CultureInfo.InvariantCulture) * 0.0393700787;
+            double regularkeyheight = Convert.ToDouble(keyheights[defaultkeyheight], CultureInfo.InvariantCulture) * 0.0393700787;
             for (int i = 0; i < MAXKEYS; i++) {
                 numkeywidth = panellabels[0].keywidth[i];
                 numkeyheight = panellabels[0].keyheight[i];
@@ -2399,6 +2413,7 @@ namespace LegendWorks {
             float h_wid = MaxX - MinX;
             float h_hei = MaxY - MinY;
             e.DrawImage(myimage, MinX, MinY, h_wid, h_hei);
+            myimage.Dispose();
 
         }
 
@@ -2436,6 +2451,7 @@ namespace LegendWorks {
             printkeycolor = false;
             Bitmap myimage = program.form2.PrintKey();
             e.DrawImage(myimage, MinX, MinY, MaxX - MinX, MaxY - MinY);
+            myimage.Dispose();
             printkeycolor = true;
         }
 
@@ -2748,9 +2764,12 @@ namespace LegendWorks {
                 }
 
             }
+            mynewgraph.Dispose();
             this.Cursor = Cursors.Default;
-            if (saveFileDialog2.ShowDialog() == DialogResult.Cancel)
+            if (saveFileDialog2.ShowDialog() == DialogResult.Cancel) {
+                mynewimage.Dispose();
                 return;
+            }
 
             String mypath = saveFileDialog2.FileName;
             string mypathext = Path.GetExtension(mypath);
@@ -2762,6 +2781,7 @@ namespace LegendWorks {
             }
             else
                 mynewimage.Save(mypath, System.Drawing.Imaging.ImageFormat.Png);
+            mynewimage.Dispose();
         }
 
         private void testToolStripMenuItem_Click (object sender, EventArgs e) {

@@ -108,6 +108,7 @@ namespace LegendWorks {
             chkStretch.Checked = cur.stretch[0];
             chkSquare.Checked = cur.square[0];
             loading = false;
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 
@@ -127,6 +128,7 @@ namespace LegendWorks {
             cur.applyimage[0] = chkApplyImage.Checked;
             cur.stretch[0] = chkStretch.Checked;
             cur.square[0] = chkSquare.Checked;
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 
@@ -138,6 +140,7 @@ namespace LegendWorks {
             f.currentpanellabel[0].keyname[0] = f.keynames[i];
             f.currentpanellabel[0].keywidth[0] = Convert.ToDouble(f.keywidths[i], CultureInfo.InvariantCulture);
             f.currentpanellabel[0].keyheight[0] = Convert.ToDouble(f.keyheights[i], CultureInfo.InvariantCulture);
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 
@@ -147,6 +150,7 @@ namespace LegendWorks {
             fontDialog1.Font = cur.fonts[i, 0];
             if (fontDialog1.ShowDialog() == DialogResult.OK) {
                 cur.fonts[i, 0] = fontDialog1.Font;
+                pbPreview.Image?.Dispose();
                 pbPreview.Image = PrintKey();
             }
         }
@@ -163,11 +167,13 @@ namespace LegendWorks {
                 cur.bordercolor[0] = colorDialog1.Color;
             else
                 cur.textcolors[i, 0] = colorDialog1.Color;
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 
         private void btnNoBackground_Click (object sender, EventArgs e) {
             program.form1.currentpanellabel[0].bkgcolor[0] = Color.Transparent;
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 
@@ -176,6 +182,7 @@ namespace LegendWorks {
             if (openFileDialog1.ShowDialog() == DialogResult.OK) {
                 program.form1.currentpanellabel[0].imagepath[0] = openFileDialog1.FileName;
                 program.form1.currentpanellabel[0].rawimage[0] = Image.FromFile(openFileDialog1.FileName);
+                pbPreview.Image?.Dispose();
                 pbPreview.Image = PrintKey();
             }
         }
@@ -183,6 +190,7 @@ namespace LegendWorks {
         private void btnRemoveImage_Click (object sender, EventArgs e) {
             program.form1.currentpanellabel[0].imagepath[0] = "";
             program.form1.currentpanellabel[0].rawimage[0] = null;
+            pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
 

@@ -92,6 +92,11 @@ public class FileTests {
         Assert.DoesNotContain(true, f.panellabels[0].labelexisits);
         Assert.Equal("Untitled.lgd - LegendWorks", f.Text);
         Assert.Equal(0, App.Count(f.pictureBox1.Image, App.KeyRect(f, 1), App.Not(Background)));
+
+        // a file with no PID is refused, and left free to write again
+        File.WriteAllText(file, "0_Text1Text=Home");
+        App.Answer(() => App.Call(f, "ReadLegendFile", file), "OK");
+        File.WriteAllText(file, "PID=1029");
         File.Delete(file);
     }
 

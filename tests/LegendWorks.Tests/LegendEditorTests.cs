@@ -14,8 +14,11 @@ public class LegendEditorTests {
         var font = new Font("Liberation Sans", 20, FontStyle.Bold);
         Rectangle key1 = App.KeyRect(f, 1), key2 = App.KeyRect(f, 2), key7 = App.KeyRect(f, 7), key8 = App.KeyRect(f, 8);
         Assert.Equal(0, App.Count(f.pictureBox1.Image, key1, App.Not(Background)));
+        Image shown = f.pictureBox1.Image;
 
         App.MakeLegend(p, 0, 0, font, Color.Red, "F1", "Copy");
+
+        Assert.Throws<ArgumentException>(() => shown.Width); // the picture it replaced is let go
 
         Assert.True(f.panellabels[0].labelexisits[0]);
         Assert.Equal("F1", f.panellabels[0].lines[0, 0]);
@@ -73,7 +76,9 @@ public class LegendEditorTests {
         byte[] before = App.Pixels(f.pictureBox1.Image);
         editor = App.OpenEditor(p, 0, 1);
         Assert.Equal("Esc", App.Get<TextBox>(editor, "txtLine1").Text);
+        Image preview = App.Get<PictureBox>(editor, "pbPreview").Image;
         App.Type(editor, "txtLine1", "Changed");
+        Assert.Throws<ArgumentException>(() => preview.Width); // each keystroke's preview lets the last one go
         App.Call(editor, "btnNoBackground_Click", editor, EventArgs.Empty);
 
         Assert.Equal("Esc", f.panellabels[0].lines[0, 0]);

@@ -59,6 +59,8 @@ public class StartTests {
         Assert.Equal(14.0, f.panellabels[0].keywidth[0]);
         Assert.True(device.Checked);
         Assert.False(template.Checked);
+        App.Mouse(f, "pictureBox1_MouseDown", new Point(5, 5)); // off the keys, where a template key was
+        Assert.Equal(-1, App.Get<int>(f, "currentcid"));
     }
 
     [Fact]

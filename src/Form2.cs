@@ -108,6 +108,11 @@ namespace LegendWorks {
             chkStretch.Checked = cur.stretch[0];
             chkSquare.Checked = cur.square[0];
             loading = false;
+            ShowPreview();
+        }
+
+        // The legend as it now stands in the preview; the last preview's bitmap is let go.
+        private void ShowPreview () {
             pbPreview.Image?.Dispose();
             pbPreview.Image = PrintKey();
         }
@@ -128,8 +133,7 @@ namespace LegendWorks {
             cur.applyimage[0] = chkApplyImage.Checked;
             cur.stretch[0] = chkStretch.Checked;
             cur.square[0] = chkSquare.Checked;
-            pbPreview.Image?.Dispose();
-            pbPreview.Image = PrintKey();
+            ShowPreview();
         }
 
         private void comboBox1_SelectedIndexChanged (object sender, EventArgs e) {
@@ -140,8 +144,7 @@ namespace LegendWorks {
             f.currentpanellabel[0].keyname[0] = f.keynames[i];
             f.currentpanellabel[0].keywidth[0] = Convert.ToDouble(f.keywidths[i], CultureInfo.InvariantCulture);
             f.currentpanellabel[0].keyheight[0] = Convert.ToDouble(f.keyheights[i], CultureInfo.InvariantCulture);
-            pbPreview.Image?.Dispose();
-            pbPreview.Image = PrintKey();
+            ShowPreview();
         }
 
         private void btnFont_Click (object sender, EventArgs e) {
@@ -150,8 +153,7 @@ namespace LegendWorks {
             fontDialog1.Font = cur.fonts[i, 0];
             if (fontDialog1.ShowDialog() == DialogResult.OK) {
                 cur.fonts[i, 0] = fontDialog1.Font;
-                pbPreview.Image?.Dispose();
-                pbPreview.Image = PrintKey();
+                ShowPreview();
             }
         }
 
@@ -167,14 +169,12 @@ namespace LegendWorks {
                 cur.bordercolor[0] = colorDialog1.Color;
             else
                 cur.textcolors[i, 0] = colorDialog1.Color;
-            pbPreview.Image?.Dispose();
-            pbPreview.Image = PrintKey();
+            ShowPreview();
         }
 
         private void btnNoBackground_Click (object sender, EventArgs e) {
             program.form1.currentpanellabel[0].bkgcolor[0] = Color.Transparent;
-            pbPreview.Image?.Dispose();
-            pbPreview.Image = PrintKey();
+            ShowPreview();
         }
 
         private void btnImage_Click (object sender, EventArgs e) {
@@ -182,16 +182,14 @@ namespace LegendWorks {
             if (openFileDialog1.ShowDialog() == DialogResult.OK) {
                 program.form1.currentpanellabel[0].imagepath[0] = openFileDialog1.FileName;
                 program.form1.currentpanellabel[0].rawimage[0] = Image.FromFile(openFileDialog1.FileName);
-                pbPreview.Image?.Dispose();
-                pbPreview.Image = PrintKey();
+                ShowPreview();
             }
         }
 
         private void btnRemoveImage_Click (object sender, EventArgs e) {
             program.form1.currentpanellabel[0].imagepath[0] = "";
             program.form1.currentpanellabel[0].rawimage[0] = null;
-            pbPreview.Image?.Dispose();
-            pbPreview.Image = PrintKey();
+            ShowPreview();
         }
 
         // OK: the legend goes onto the key at keynum; a Wide, Tall or Quad key on a device joins its neighbours.
